@@ -122,7 +122,7 @@ public class MyTouchJoyStick : MonoBehaviour {
 					rotateDecreaseRatio=true;
 					print("touch Enabled");
 					btnLeft.color=new Color(btnLeft.color.r,btnLeft.color.g,btnLeft.color.b,0.2f);
-					if(rotateRatio>=0)
+					if(rotateRatio<=0)
 					rotateRatio+=0.3f;
 				} 
 			}
