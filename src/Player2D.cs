@@ -167,8 +167,8 @@ public class Player2D : MonoBehaviour {
 			Debug.DrawRay(transform.position,-transform.up * 0.55f,Color.red);
 			isGrounded=false;
 		}
-		// Each ground ray overwrites isGrounded, so the result of the last ray, at x - 0.3,
-		// decides the final value. The earlier rays still reset the jump count when they hit.
+		// The centre ray sets isGrounded and the side rays only set it true, so the player is grounded
+		// when any ground ray hits. Each ray that hits resets the jump count.
 		if(Physics2D.Raycast(new Vector2(transform.position.x + 0.3f,transform.position.y), -transform.up,0.5f))
 		{
 			Debug.DrawRay(transform.position,-transform.up * 0.55f,Color.blue);
@@ -179,7 +179,6 @@ public class Player2D : MonoBehaviour {
 		else
 		{
 			Debug.DrawRay(new Vector3(transform.position.x + 0.3f,transform.position.y,transform.position.z),-transform.up * 0.55f,Color.red);
-			isGrounded=false;
 		}
 		if(Physics2D.Raycast(new Vector2(transform.position.x - 0.3f,transform.position.y), -transform.up,0.5f))
 		{
@@ -191,7 +190,6 @@ public class Player2D : MonoBehaviour {
 		else
 		{
 			Debug.DrawRay(new Vector3(transform.position.x - 0.3f,transform.position.y,transform.position.z),-transform.up * 0.55f,Color.red);
-			isGrounded=false;
 		}
 
 
