@@ -65,7 +65,7 @@ public class Player2D : MonoBehaviour {
 				isRight = true;
 				//When Pressed Right Arrow go to Flip() Mehod
 				flip ();
-				GetComponent<Rigidbody2D>().GetComponent<Rigidbody2D>().AddForce(MyForce);
+				GetComponent<Rigidbody2D>().AddForce(MyForce);
 				anim.SetBool("walk",true);
 			
 			// Clamping to 0..5 caps the walk speed. It also cancels any leftward speed at once
@@ -154,7 +154,7 @@ public class Player2D : MonoBehaviour {
 		//Hit ByRay
 
 
-		if (Physics2D.Raycast(transform.position,-transform.up,0.55f,(int)Layer))
+		if (Physics2D.Raycast(transform.position,-transform.up,0.55f,Layer))
 		{
 			Debug.DrawRay(transform.position,-transform.up * 0.55f,Color.blue);
 			isGrounded=true;
