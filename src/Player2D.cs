@@ -18,7 +18,7 @@ public class Player2D : MonoBehaviour {
 	public static bool isLeft3;
 	public Animator anim;
 	public int numberOfJumpsPlayCanTake = 1;
-	private	bool isNumberOfJumpsPlayCanTake;
+	private	bool isJumpLimitReached;
 	private int jumpCount = 1;
 	private float _verticalDistanceBetweenRays;
 	private const int TotalHorizontalRays = 8;
@@ -108,14 +108,14 @@ public class Player2D : MonoBehaviour {
 			if (jumpCount==numberOfJumpsPlayCanTake)
 			{
 				jumpCount = 1;
-				isNumberOfJumpsPlayCanTake = true;
+				isJumpLimitReached = true;
 			}
 			else
 			{
 				jumpCount=jumpCount+1;
 			}
 			// Once the flag is set, only a ground ray hit in RayForGround clears it again.
-			if (!isNumberOfJumpsPlayCanTake || isGrounded)
+			if (!isJumpLimitReached || isGrounded)
 			{
 				GetComponent<Rigidbody2D>().velocity = new Vector2( GetComponent<Rigidbody2D>().velocity.x , JumpVelocity);
 				anim.SetBool("jump",true);
@@ -158,7 +158,7 @@ public class Player2D : MonoBehaviour {
 		{
 			Debug.DrawRay(transform.position,-transform.up * 0.55f,Color.blue);
 			isGrounded=true;
-			isNumberOfJumpsPlayCanTake = false;
+			isJumpLimitReached = false;
 			jumpCount=1;
 			anim.SetBool("jump",false);
 		}
@@ -173,7 +173,7 @@ public class Player2D : MonoBehaviour {
 		{
 			Debug.DrawRay(transform.position,-transform.up * 0.55f,Color.blue);
 			isGrounded=true;
-			isNumberOfJumpsPlayCanTake = false;
+			isJumpLimitReached = false;
 			jumpCount = 1;
 		}
 		else
@@ -184,7 +184,7 @@ public class Player2D : MonoBehaviour {
 		{
 			Debug.DrawRay(new Vector3(transform.position.x - 0.3f,transform.position.y,transform.position.z),-transform.up * 0.55f,Color.blue);
 			isGrounded=true;
-			isNumberOfJumpsPlayCanTake = false;
+			isJumpLimitReached = false;
 			jumpCount = 1;
 		}
 		else
@@ -264,10 +264,10 @@ public class Player2D : MonoBehaviour {
 		Vector2 halfSize = new Vector2(GetComponent<BoxCollider2D>().size.x * Mathf.Abs(transform.localScale.x), GetComponent<BoxCollider2D>().size.y * Mathf.Abs(transform.localScale.y)) / 2;
 		// The offset keeps the sign of the scale, so the origins follow the collider when the
 		// sprite is flipped.
-		Vector2 colliderOldScale = new Vector2(GetComponent<BoxCollider2D>().offset.x * transform.localScale.x, GetComponent<BoxCollider2D>().offset.y * transform.localScale.y);
+		Vector2 scaledColliderOffset = new Vector2(GetComponent<BoxCollider2D>().offset.x * transform.localScale.x, GetComponent<BoxCollider2D>().offset.y * transform.localScale.y);
 		
-		_raycastTopLeft = transform.position + new Vector3(colliderOldScale.x, colliderOldScale.y + halfSize.y);
-		_raycastBottomRight = transform.position + new Vector3(colliderOldScale.x, colliderOldScale.y - halfSize.y);
-		_raycastBottomLeft = transform.position + new Vector3(colliderOldScale.x, colliderOldScale.y - halfSize.y);
+		_raycastTopLeft = transform.position + new Vector3(scaledColliderOffset.x, scaledColliderOffset.y + halfSize.y);
+		_raycastBottomRight = transform.position + new Vector3(scaledColliderOffset.x, scaledColliderOffset.y - halfSize.y);
+		_raycastBottomLeft = transform.position + new Vector3(scaledColliderOffset.x, scaledColliderOffset.y - halfSize.y);
 	}
 }
