@@ -3,9 +3,9 @@ using UnityEngine;
 public class MyTouchJoyStick : MonoBehaviour {
 	public GUITexture btnUp,btnRight,btnLeft;
 	public GameObject Ufo;
-	private float speed,vel,rotateRatio;
+	private float speed,vel,rotateAngle;
 	public GUIText txtSpeed;
-	private bool rotateDecreaseRatio;
+	private bool isRotateDecreasing;
 
 	void Start(){
 
@@ -29,15 +29,15 @@ public class MyTouchJoyStick : MonoBehaviour {
 		txtSpeed.text = "speed: " + Mathf.Round (speed) + "\n Vel " + Mathf.Round (vel);
 		// Mathf.Sign(0) returns 1, so zero takes the first branch. While decay is on, the tilt
 		// moves 0.3 per frame toward zero from its current sign.
-		if (Mathf.Sign (rotateRatio) > 0) {
-			if (rotateRatio >= 0 && rotateDecreaseRatio == true)
-				rotateRatio -= 0.3f;
+		if (Mathf.Sign (rotateAngle) > 0) {
+			if (rotateAngle >= 0 && isRotateDecreasing)
+				rotateAngle -= 0.3f;
 		} else {
-			if (rotateRatio <= 0 && rotateDecreaseRatio == true)
-				rotateRatio += 0.3f;
+			if (rotateAngle <= 0 && isRotateDecreasing)
+				rotateAngle += 0.3f;
 		}
 		// The tilt is applied as an absolute z angle in degrees every frame.
-		Ufo.transform.rotation =Quaternion.Euler(0, 0, rotateRatio);
+		Ufo.transform.rotation =Quaternion.Euler(0, 0, rotateAngle);
 		for (int i = 0; i < Input.touchCount; i++) {
 			if(Input.GetTouch(i).phase == TouchPhase.Moved) {
 				if( btnUp.HitTest( Input.GetTouch(i).position ) ) {
@@ -73,7 +73,7 @@ public class MyTouchJoyStick : MonoBehaviour {
 					if(vel<4)
 					{
 						vel+=0.1f;
-						rotateRatio+=0.25f;
+						rotateAngle+=0.25f;
 					}
 				} 
 			}
@@ -81,7 +81,7 @@ public class MyTouchJoyStick : MonoBehaviour {
 				if( btnRight.HitTest( Input.GetTouch(i).position ) ) {
 					// Holding a side button pauses the tilt decay, and releasing it resumes the
 					// decay.
-					rotateDecreaseRatio=false;
+					isRotateDecreasing=false;
 					print("touch Enabled");
 					btnRight.color=new Color(btnLeft.color.r,btnLeft.color.g,btnLeft.color.b,0.6f);
 					if(vel<4)
@@ -91,10 +91,10 @@ public class MyTouchJoyStick : MonoBehaviour {
 			if(Input.GetTouch(i).phase == TouchPhase.Ended) {
 				if( btnRight.HitTest( Input.GetTouch(i).position ) ) {
 					print("touch Enabled");
-					rotateDecreaseRatio=true;
+					isRotateDecreasing=true;
 					btnRight.color=new Color(btnLeft.color.r,btnLeft.color.g,btnLeft.color.b,0.2f);
-					if(rotateRatio>=0)
-					rotateRatio-=0.3f;
+					if(rotateAngle>=0)
+					rotateAngle-=0.3f;
 				} 
 			}
 			//Left
@@ -104,13 +104,13 @@ public class MyTouchJoyStick : MonoBehaviour {
 					if(vel>-4)
 					{
 						vel-=0.1f;
-						rotateRatio-=0.25f;
+						rotateAngle-=0.25f;
 					}
 				} 
 			}
 			if(Input.GetTouch(i).phase == TouchPhase.Began) {
 				if( btnLeft.HitTest( Input.GetTouch(i).position ) ) {
-					rotateDecreaseRatio=false;
+					isRotateDecreasing=false;
 					print("touch Enabled");
 					if(vel>-4)
 						vel-=0.1f;
@@ -119,11 +119,11 @@ public class MyTouchJoyStick : MonoBehaviour {
 			}
 			if(Input.GetTouch(i).phase == TouchPhase.Ended) {
 				if( btnLeft.HitTest( Input.GetTouch(i).position ) ) {
-					rotateDecreaseRatio=true;
+					isRotateDecreasing=true;
 					print("touch Enabled");
 					btnLeft.color=new Color(btnLeft.color.r,btnLeft.color.g,btnLeft.color.b,0.2f);
-					if(rotateRatio<=0)
-					rotateRatio+=0.3f;
+					if(rotateAngle<=0)
+					rotateAngle+=0.3f;
 				} 
 			}
 		}
